@@ -394,7 +394,7 @@ public class shariki_start : MonoBehaviour {
 	public void dlya_sbrosa_unichtoj_vse_shariki(){
 		dlya_save.kol_lopnuvshih = 0;
 		flag = 0;
-		text_uchim_bukvi.text = "ا ب ت";
+		text_uchim_bukvi.text = ArabicFixer.Fix ("ا ب ت", false, false);
 		dlya_save.obuchalka_tsifra = 1;
 		diapazon_nachalo = 1;
 		diapazon_kones = 3;
