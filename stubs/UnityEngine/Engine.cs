@@ -36,12 +36,11 @@ namespace UnityEngine
 
         public static void Load(string name)
         {
-            if (!scenes.TryGetValue(name, out var build)) { Console.WriteLine($"ERROR: Level '{name}' couldn't be loaded"); return; }
             foreach (var r in roots) foreach (var g in Tree(r.gameObject, false)) g.destroyed = true;
             roots.Clear(); coroutines.Clear(); events.Clear(); touching.Clear(); destroyQueue.Clear();
             scene = name;
             pending = null;
-            build();
+            scenes[name]();
             foreach (var r in roots.ToList()) Wake(r.gameObject);
             StartAll();
         }
