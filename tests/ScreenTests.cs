@@ -139,6 +139,9 @@ public class ScreenTests
         Assert.Equal(ArabicSupport.ArabicFixer.Fix("ا - ج ح خ", false, false), Text("text_uchim_bukvi"));
         game.Do("click Button_lev");
         Assert.Equal("3", Sprite("Tsifra"));
+        game.Restart();
+        game.Do("click go3", "click Button_lev");
+        Assert.Equal("3", Sprite("Tsifra"));
     }
 
     [Theory]
