@@ -44,7 +44,11 @@ public static class Player
             case "select": Use<Dropdown>(w[1], d => d.value = int.Parse(w[2])); break;
             case "press":
             case "release":
-                if (Find(w[1]) is GameObject g && Scenes.hold.TryGetValue(g, out var h)) Safe(w[1], w[0] == "press" ? h.press : h.release);
+                if (Find(w[1]) is GameObject g && Scenes.hold.TryGetValue(g, out var h))
+                {
+                    if (Out(g)) Safe(w[1], w[0] == "press" ? h.press : h.release);
+                    else Console.WriteLine($"({w[1]} does not respond)");
+                }
                 else Console.WriteLine($"({w[1]} can't be held)");
                 break;
             case "touch":
@@ -74,11 +78,27 @@ public static class Player
         return Engine.Objects().Where(g => g.name == parts[0]).Skip(k - 1).FirstOrDefault();
     }
 
-    // A control on an inactive object, or a disabled one, does not respond, as on a screen.
+    // The panels that an animation brings onto the screen, and the bool that says it is out.
+    static readonly Dictionary<string, string> panels = new Dictionary<string, string>
+    {
+        ["Panel_menu"] = "vihod_menu", ["PanelProverkiDetei"] = "vihodPanelProverkiDetei", ["Panel_pokupki"] = "vihod_panel",
+        ["Panel_otkluch_knopok"] = "esti", ["Panel_spravka"] = "Esti", ["Panel_osenki"] = "vihod",
+        ["Panel_novii_uroven"] = "Esti", ["PanelVnimanie"] = "Vihod",
+    };
+
+    // Whether no panel that holds the object is off the screen.
+    static bool Out(GameObject g)
+    {
+        for (var t = g.transform; t is not null; t = t.parent)
+            if (panels.TryGetValue(t.gameObject.name, out var b) && !t.GetComponent<Animator>().GetBool(b)) return false;
+        return true;
+    }
+
+    // A control on an inactive object, on a panel that is not out, or a disabled one, does not respond, as on a screen.
     static void Use<T>(string obj, Action<T> act) where T : Behaviour
     {
         var control = Find(obj)?.GetComponent<T>();
-        if (control == null || !control.enabled) Console.WriteLine($"({obj} does not respond)");
+        if (control == null || !control.enabled || !Out(control.gameObject)) Console.WriteLine($"({obj} does not respond)");
         else Safe(obj, () => act(control));
     }
 
@@ -101,6 +121,7 @@ public static class Player
             if (g.GetComponent<Animator>() is Animator a && a.TrueBools.Any()) seen.Add(string.Join(" ", a.TrueBools.Select(b => b + " = True")));
             if (g.GetComponent<LineRenderer>() is LineRenderer l && l.points.Count > 0) seen.Add($"line of {l.points.Count} points");
             if (g.GetComponent<ParticleSystem>() is ParticleSystem p && p.IsAlive()) seen.Add("particles");
+            if (g.GetComponents<AudioSource>() is var s && s.Length > 1 && s[1].clip != null) seen.Add("music " + s[1].clip.name + (s[1].mute ? " (muted)" : ""));
             if (seen.Count == 0) continue;
             var same = objects.Where(o => o.name == g.name).ToList();
             Console.WriteLine((same.Count > 1 ? $"{g.name}#{same.IndexOf(g) + 1}" : g.name) + ": " + string.Join(", ", seen));

@@ -1,6 +1,7 @@
 // The six games, played through the example's commands.
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -98,14 +99,17 @@ public class GameTests
     public void SharikiRoundOfSevenBalloonsEndsWithPraiseSaluteAndANewRound()
     {
         using var game = new Game();
-        game.Do("click go2", "wait 1.1");
+        game.Do("click go2");
         var named = Sprite("zvezda");
-        Assert.Equal(named, Clip("Canvas"));
         var balloons = All("bukva");
         Assert.Equal(20, balloons.Count);
         var right = balloons.Where(b => Sprite(b) == named).ToList();
         Assert.Equal(7, right.Count);
-        foreach (var b in right) Assert.Contains("♪ Canvas: buh", game.Do("click " + Ref(b), "wait 0.6"));
+        var log = "";
+        foreach (var b in right) log += game.Do("click " + Ref(b), "wait 0.6");
+        Assert.Equal(7, Regex.Matches(log, "♪ Canvas: buh").Count);
+        Assert.Contains("♪ Canvas: " + named, log);
+        Assert.DoesNotContain("ERROR", log);
         Assert.Matches("♪ Canvas: molodes\\d", game.Do("wait 1"));
         Assert.NotNull(Obj("salut(Clone)"));
         Assert.Empty(All("bukva"));
@@ -166,6 +170,7 @@ public class GameTests
         Assert.False(Filled(other));
         Assert.Contains("♪ Canvas: chik", Drag(game, own));
         Assert.True(Filled(own));
+        Assert.Equal(255, Obj(own).GetComponent<Image>().color.a);
         Assert.NotEqual(letter, Sprite("x"));
         Assert.Equal(new Vector3(960, 250, 0), Obj("x").transform.position);
     }

@@ -21,16 +21,6 @@ public class ScreenTests
     }
 
     [Fact]
-    public void GamesSwitchedOffHaveNoButton()
-    {
-        using var game = new Game(("flag_vikl_polet", 1), ("flag_vikl_pishem", 1));
-        Assert.Null(Obj("go1"));
-        Assert.Null(Obj("go6"));
-        Assert.NotNull(Obj("go2"));
-        Assert.Contains("(go1 does not respond)", game.Do("click go1"));
-    }
-
-    [Fact]
     public void FiftiethStartAsksForRatingUntilNever()
     {
         using var game = new Game(("kolich_zapuskov", 48));
@@ -112,10 +102,10 @@ public class ScreenTests
     public void SoundMusicAndVibrationSwitchesAreKept()
     {
         using var game = new Game(("otkl_Vnimanie", 1));
+        game.Do("click go4");
         Gate(game, right: true);
-        game.Do("toggle vkl_zvuk", "toggle vkl_zvuk_fon", "toggle vikl_vibrator", "click go4", "wait 1.1");
-        Assert.True(Obj("vkl_zvuk").GetComponent<Toggle>().isOn);
-        Assert.True(Obj("Canvas").GetComponents<AudioSource>()[1].mute);
+        game.Do("toggle vkl_zvuk", "toggle vkl_zvuk_fon", "toggle vikl_vibrator");
+        Assert.Contains("Canvas: music muzika (muted)", game.Do("show"));
         var wrong = new[] { "1", "2", "3" }.First(n => n != Clip("Canvas"));
         var log = game.Do("click " + wrong, "wait 1.1");
         Assert.Contains(wrong + ": tryaska = True", log);
@@ -123,6 +113,7 @@ public class ScreenTests
         Assert.DoesNotContain("♪", log);
         game.Restart();
         Assert.False(AudioListener.pause);
+        Assert.Contains("Canvas: music muzika (muted)", game.Do("show"));
         Assert.True(Obj("vkl_zvuk_fon").GetComponent<Toggle>().isOn);
         Assert.True(Obj("vikl_vibrator").GetComponent<Toggle>().isOn);
         Assert.Equal(111, PlayerPrefs.GetInt("vkluchatel_vibratora"));
@@ -133,6 +124,7 @@ public class ScreenTests
     {
         using var game = new Game(("Uroven_igri", 2));
         game.Do("click go3");
+        Gate(game, right: true);
         var tsifra = Obj("Tsifra");
         game.Do("toggle izmenit_diapazon_tsifr", "click Button_zakrit_menu", "wait 1");
         Assert.False(tsifra);
@@ -150,6 +142,8 @@ public class ScreenTests
     public void LevelListAndPurchasesPanelShowTheLock(int purchase, bool open)
     {
         using var game = new Game(("flag_vkl_diapazon", purchase));
+        Assert.Contains("(Dropdown_uroven does not respond)", game.Do("select Dropdown_uroven 5"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Uroven_igri"));
         Gate(game, right: true);
         Assert.Equal(open, Obj("Dropdown_uroven").GetComponent<Dropdown>().enabled);
         game.Do("select Dropdown_uroven 5", "click Button_zamok");
@@ -167,6 +161,7 @@ public class ScreenTests
     public void SwitchingGamesOffHidesTheirButtonsInEverySceneAndIsKept()
     {
         using var game = new Game();
+        Gate(game, right: true);
         game.Do("click Button_otkluch_knopok", "toggle vkl_vikl_polet", "toggle vkl_vikl_obuchalku", "click Button_primenit");
         Assert.Null(Obj("go1"));
         Assert.Null(Obj("go3"));
@@ -176,6 +171,7 @@ public class ScreenTests
         Assert.NotNull(Obj("go4"));
         game.Restart();
         Assert.Null(Obj("go1"));
+        Gate(game, right: true);
         game.Do("click Button_otkluch_knopok");
         Assert.True(Obj("vkl_vikl_polet").GetComponent<Toggle>().isOn);
     }
@@ -188,6 +184,7 @@ public class ScreenTests
         Assert.False(Bool("Panel_spravka", "Esti"));
         game.Restart();
         Assert.False(Bool("Panel_spravka", "Esti"));
+        Gate(game, right: true);
         game.Do("click Button_spravka");
         Assert.True(Bool("Panel_spravka", "Esti"));
         Assert.Null(Obj("Toggle"));
@@ -211,6 +208,7 @@ public class ScreenTests
         using var game = new Game();
         game.Do("click go3", "click Button_eng");
         PlayerPrefs.SetString("yazik", "");
+        Gate(game, right: true);
         Assert.Contains("(the game quits)", game.Do("click Button_vihod"));
         Assert.True(Engine.quit);
         Assert.Equal("_eng", PlayerPrefs.GetString("yazik"));

@@ -45,11 +45,17 @@ namespace UnityEngine
             StartAll();
         }
 
-        // Start for the enabled scripts that have not started, before their first Update.
+        // Start for the enabled scripts that have not started, before their first Update, also for the objects that
+        // a Start creates.
         static List<MonoBehaviour> StartAll()
         {
-            var behaviours = Objects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var mb in behaviours.Where(Runs).Where(mb => !mb.started).ToList()) { mb.started = true; Safe(mb, "Start"); }
+            List<MonoBehaviour> behaviours, fresh;
+            do
+            {
+                behaviours = Objects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+                fresh = behaviours.Where(Runs).Where(mb => !mb.started).ToList();
+                foreach (var mb in fresh) { mb.started = true; Safe(mb, "Start"); }
+            } while (fresh.Count > 0);
             return behaviours;
         }
 
@@ -71,6 +77,7 @@ namespace UnityEngine
             Input.buttonDown = Input.buttonUp = false;
             Input.touches = new Touch[0];
             if (pending != null) { var p = pending; pending = null; Load(p); }
+            StartAll();
         }
 
         public static List<GameObject> Objects()
