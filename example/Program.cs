@@ -37,35 +37,43 @@ public static class Player
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-        switch (w[0])
+        try
         {
-            case "click": Use<Button>(w[1], b => b.onClick.Invoke()); break;
-            case "toggle": Use<Toggle>(w[1], t => t.isOn = !t.isOn); break;
-            case "select": Use<Dropdown>(w[1], d => d.value = int.Parse(w[2])); break;
-            case "press":
-            case "release":
-                if (Find(w[1]) is GameObject g && Scenes.hold.TryGetValue(g, out var h))
-                {
-                    if (Out(g)) Safe(w[1], w[0] == "press" ? h.press : h.release);
-                    else Console.WriteLine($"({w[1]} does not respond)");
-                }
-                else Console.WriteLine($"({w[1]} can't be held)");
-                break;
-            case "touch":
-                var phase = w[1] == "began" ? TouchPhase.Began : w[1] == "moved" ? TouchPhase.Moved : TouchPhase.Ended;
-                Input.touches = new[] { new Touch { phase = phase, position = new Vector2(F(2), F(3)) } };
-                break;
-            case "mouse":
-                Input.mousePosition = new Vector3(F(2), F(3), 0);
-                Input.buttonDown = w[1] == "down";
-                Input.buttonUp = w[1] == "up";
-                break;
-            case "wait":
-                for (int i = (int)Math.Round(F(1) / Engine.frameTime); i > 0 && !Engine.quit; i--) Engine.Frame();
-                return;
-            case "show": Show(); break;
-            case "quit": Engine.quit = true; return;
-            default: Console.WriteLine("(commands: click, toggle, select, press, release, touch, mouse, wait, show, quit)"); return;
+            switch (w[0])
+            {
+                case "click": Use<Button>(w[1], b => b.onClick.Invoke()); break;
+                case "toggle": Use<Toggle>(w[1], t => t.isOn = !t.isOn); break;
+                case "select": Use<Dropdown>(w[1], d => d.value = int.Parse(w[2])); break;
+                case "press":
+                case "release":
+                    if (Find(w[1]) is GameObject g && Scenes.hold.TryGetValue(g, out var h))
+                    {
+                        if (Out(g)) Safe(w[1], w[0] == "press" ? h.press : h.release);
+                        else Console.WriteLine($"({w[1]} does not respond)");
+                    }
+                    else Console.WriteLine($"({w[1]} can't be held)");
+                    break;
+                case "touch":
+                    var phase = w[1] == "began" ? TouchPhase.Began : w[1] == "moved" ? TouchPhase.Moved : TouchPhase.Ended;
+                    Input.touches = new[] { new Touch { phase = phase, position = new Vector2(F(2), F(3)) } };
+                    break;
+                case "mouse":
+                    Input.mousePosition = new Vector3(F(2), F(3), 0);
+                    Input.buttonDown = w[1] == "down";
+                    Input.buttonUp = w[1] == "up";
+                    break;
+                case "wait":
+                    for (int i = (int)Math.Round(F(1) / Engine.frameTime); i > 0 && !Engine.quit; i--) Engine.Frame();
+                    return;
+                case "show": Show(); break;
+                case "quit": Engine.quit = true; return;
+                default: Console.WriteLine("(commands: click, toggle, select, press, release, touch, mouse, wait, show, quit)"); return;
+            }
+        }
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+        {
+            Console.WriteLine($"({line}: a word or number is missing or wrong)");
+            return;
         }
         Engine.Frame();
     }

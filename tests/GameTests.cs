@@ -59,6 +59,7 @@ public class GameTests
         GameObject right = Rocket(true), wrong = Rocket(false);
         Assert.Matches("♪ Canvas: molodes\\d", game.Do("click " + Ref(right)));
         Assert.True(right.GetComponent<Animator>().GetBool("perevorot"));
+        Assert.Equal(right.transform.position + new Vector3(0, 0, -50), Obj("vzriv(Clone)").transform.position);
         var log = game.Do("click " + Ref(wrong), "wait 0.6");
         Assert.Contains("♪ Canvas: nea", log);
         Assert.Contains("raketa(Clone): tryaska = True", log);
@@ -99,12 +100,15 @@ public class GameTests
     public void SharikiRoundOfSevenBalloonsEndsWithPraiseSaluteAndANewRound()
     {
         using var game = new Game();
+        UnityEngine.Random.InitState(2); // a first round that has more than seven balloons of the named letter to change
         game.Do("click go2");
         var named = Sprite("zvezda");
         var balloons = All("bukva");
         Assert.Equal(20, balloons.Count);
         var right = balloons.Where(b => Sprite(b) == named).ToList();
         Assert.Equal(7, right.Count);
+        var sharik = Obj("Groop_Sharik").GetComponent<shariki_start>().clon_sharika;
+        for (int k = 1; k <= 20; k++) Assert.Equal(Letter(sharik[k]), dlya_save.shariki_vibor_tsifri[k].ToString());
         var log = "";
         foreach (var b in right) log += game.Do("click " + Ref(b), "wait 0.6");
         Assert.Equal(7, Regex.Matches(log, "♪ Canvas: buh").Count);
@@ -165,12 +169,15 @@ public class GameTests
         game.Do("click go5", "wait 1.1");
         var letter = Sprite("x");
         Assert.Equal(letter, Clip("Canvas"));
+        var colours = Obj("Canvas").GetComponent<zapominalka>().tsvet_dlya_bukvi;
+        for (byte k = 1; k <= 3; k++) colours[k].r = k;
         string own = Outline(true), other = Outline(false);
         Assert.DoesNotContain("chik", Drag(game, other));
         Assert.False(Filled(other));
         Assert.Contains("♪ Canvas: chik", Drag(game, own));
         Assert.True(Filled(own));
         Assert.Equal(255, Obj(own).GetComponent<Image>().color.a);
+        Assert.Equal(letter, Obj(own).GetComponent<Image>().color.r.ToString());
         Assert.NotEqual(letter, Sprite("x"));
         Assert.Equal(new Vector3(960, 250, 0), Obj("x").transform.position);
     }
@@ -204,7 +211,9 @@ public class GameTests
         using var game = new Game();
         game.Do("click go4", "click Button_horosho_vnimanie", "wait 1.1");
         var first = Clip("Canvas");
-        var log = Answer(game);
+        var log = game.Do("click " + first);
+        Assert.Equal(Obj(first).transform.position, Obj("vzriv(Clone)").transform.position);
+        log += game.Do("wait 1.1");
         Assert.Matches($"♪ Canvas: molodes\\d\n{first}: perevorot = True", log);
         Assert.Contains("♪ Canvas: naidi", log);
         Assert.NotEqual(first, Clip("Canvas"));

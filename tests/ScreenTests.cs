@@ -50,6 +50,7 @@ public class ScreenTests
     public void GameButtonsOpenTheirScenes()
     {
         using var game = new Game();
+        Assert.Contains("missing or wrong", game.Do("click", "touch began x 3", "wait"));
         var log = game.Do("click go1");
         Assert.Equal("polet", Application.loadedLevelName);
         foreach (var (button, scene) in new[] { ("go2", "shariki"), ("go3", "obuchalka"), ("go4", "ugadaika"), ("go5", "zapominalka"), ("go6", "pishem"), ("go1", "polet") })
@@ -71,6 +72,13 @@ public class ScreenTests
         Assert.Equal("pishem", Application.loadedLevelName);
         Assert.False(pero);
         Assert.Same(Resources.Load("zvuki_tsifr_eng/1", typeof(AudioClip)), Obj("Main Camera").GetComponent<AudioSource>().clip);
+        game.Restart();
+        Assert.Equal("_eng", PlayerPrefs.GetString("yazik"));
+        Assert.Equal("Learn the letters with us", Text("zastavka_text"));
+        Obj("Panel_yaziki").GetComponent<Animator>().SetBool("yaziki", true);
+        game.Do("click Button_rus");
+        Assert.False(Bool("Panel_yaziki", "yaziki"));
+        Assert.Equal("_rus", PlayerPrefs.GetString("yazik"));
     }
 
     // Holds the settings button 3 s and answers the sum of the parental gate, rightly or not.

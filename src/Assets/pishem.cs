@@ -762,6 +762,7 @@ public class pishem : MonoBehaviour
 		Tsifra = GameObject.Find(nomer_tsifri+"");
 		for (int i = 0; i < Tsifra.transform.childCount; i++)
 		{
+			imag = GameObject.Find("Image_"+nomer_tsifri+"_chast_"+i);
 			imag.transform.SetSiblingIndex(poryadok_etapov - i);
 		}
 		
@@ -808,6 +809,7 @@ public class pishem : MonoBehaviour
 		Tsifra = GameObject.Find(nomer_tsifri+"");
 		for (int i = 0; i < Tsifra.transform.childCount; i++)
 		{
+			imag = GameObject.Find("Image_"+nomer_tsifri+"_chast_"+i);
 			imag.transform.SetSiblingIndex(poryadok_etapov - i);
 		}
 		

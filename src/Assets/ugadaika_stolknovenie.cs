@@ -51,7 +51,7 @@ public class ugadaika_stolknovenie : MonoBehaviour {
                     Canvas.GetComponent<AudioSource>().Play();
                     gameObject.GetComponent<Animator>().SetBool("perevorot", true);
                     ParticleSystem vzriv_proizvodnaya = Instantiate(vzriv,
-                        new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0f),
+                        new Vector3(0, 0, 0f),
                         transform.rotation) as ParticleSystem;
                     vzriv_proizvodnaya.transform.SetParent(transform, false);
                     StartCoroutine(Pauza());

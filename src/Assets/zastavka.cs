@@ -102,7 +102,6 @@ public class zastavka : MonoBehaviour
             if (dlya_save.yazik == "_rus") { zastavka_text.text = "Учим буквы вместе"; }
             if (dlya_save.yazik == "_arab") { zastavka_text.text = ArabicFixer.Fix("نتعلم الحروف معا"); }
         }
-        dlya_save.yazik = "_rus";
         PlayerPrefs.SetString("yazik", dlya_save.yazik);
 
         flag_dvijenie = true;

@@ -43,9 +43,11 @@ namespace UnityEngine
         public float volume = 1;
         public bool mute;
 
-        public void Play()
+        public void Play() => PlayOneShot(clip);
+
+        public void PlayOneShot(AudioClip sound)
         {
-            if (clip != null && !mute && !AudioListener.pause) Console.WriteLine($"♪ {name}: {clip.name}");
+            if (sound != null && !mute && !AudioListener.pause) Console.WriteLine($"♪ {name}: {sound.name}");
         }
 
         public void Stop() { }

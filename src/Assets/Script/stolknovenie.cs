@@ -41,14 +41,13 @@ public class stolknovenie : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D myTrigger)
     {
 
-        if (myTrigger.gameObject.name == dlya_save.tsifra_zadanie.ToString())
+        if (myTrigger.gameObject.name == dlya_save.tsifra_zadanie.ToString() && dlya_save.vibor_tsifri[dlya_save.tsifra_zadanie] != 111)
         {
             myTrigger.gameObject.GetComponent<Image>().sprite = Canvas.GetComponent<zapominalka>().bukvi[dlya_save.vibor_tsifri[dlya_save.tsifra_zadanie]];
             myTrigger.gameObject.GetComponent<Image>().color = Canvas.GetComponent<zapominalka>().tsvet_dlya_bukvi[dlya_save.vibor_tsifri[dlya_save.tsifra_zadanie]];
             Canvas.GetComponent<zapominalka>().hit =Physics2D.Raycast(new Vector3(3110,3110,0), Vector2.zero);
-            Canvas.GetComponent<AudioSource>().clip = zvuk_chik;
             Canvas.GetComponent<AudioSource>().volume = 1;
-            Canvas.GetComponent<AudioSource>().Play();
+            Canvas.GetComponent<AudioSource>().PlayOneShot(zvuk_chik);
             dlya_save.vibor_tsifri[dlya_save.tsifra_zadanie] = 111;
             proverka_kol_vibor_tsifri = proverka_kol_vibor_tsifri + 1;
             if (dlya_save.vkluchatel_vibratora==false)
@@ -78,7 +77,7 @@ public class stolknovenie : MonoBehaviour
                 dlya_save.tsifra_zadanie = sluchain;
                 tsifra_zadanie_x.GetComponent<RectTransform>().position = dlya_save.poziciya_zadaniya;
                 tsifra_zadanie_x.GetComponent<Image>().sprite = Canvas.GetComponent<zapominalka>().bukvi[dlya_save.vibor_tsifri[sluchain]];
-                myTrigger.gameObject.GetComponent<Image>().color = Canvas.GetComponent<zapominalka>().tsvet_dlya_bukvi[dlya_save.vibor_tsifri[dlya_save.tsifra_zadanie]];
+                myTrigger.gameObject.GetComponent<Image>().color = Canvas.GetComponent<zapominalka>().tsvet_dlya_bukvi[int.Parse(myTrigger.gameObject.GetComponent<Image>().sprite.name)];
                 Canvas.GetComponent<zapominalka>().funksiya_dlya_okonchaniya_audio(dlya_save.vibor_tsifri[sluchain]);
             }
            

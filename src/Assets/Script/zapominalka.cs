@@ -256,11 +256,11 @@ public class zapominalka : MonoBehaviour
                 if (hit.collider != null && hit.collider.name == "x")
                 {
                     vec = Camerass.GetComponent<Camera>().ScreenToWorldPoint(touch.position) - distantsiya;
-                    if (zadanie.transform.position.x <= -shirina_ecrana_world.x)
+                    if (vec.x <= -shirina_ecrana_world.x)
                     {
                         vec.x = -shirina_ecrana_world.x;
                     }
-                    if (zadanie.transform.position.y <= -shirina_ecrana_world.y)
+                    if (vec.y <= -shirina_ecrana_world.y)
                     {
                         vec.y = -shirina_ecrana_world.y;
                     }

@@ -69,7 +69,7 @@ public class polet_unichtojenie : MonoBehaviour
 
             ParticleSystem czvezda;
 
-            czvezda = Instantiate(vzriv, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, -50f), transform.rotation);
+            czvezda = Instantiate(vzriv, new Vector3(0, 0, -50f), transform.rotation);
             czvezda.transform.SetParent(transform, false);
 
             GetComponent<Animator>().SetBool("perevorot", true);

@@ -12,7 +12,7 @@ public class canvas_izmenenie : MonoBehaviour {
 	{
 		// Множитель соотношения сторон, заданных в канве. 
 		// ¬место 4/3 и 2/3 можно использовать другие размеры, он влияет только на количество контента, помещающееся в камере
-		float multiplayer = ( Screen.orientation == ScreenOrientation.LandscapeLeft )
+		float multiplayer = ( Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight )
 			? ETHALON_2x3_LANDSCAPE
 				: ETHALON_2x3_PORTRAIT;
 
@@ -25,7 +25,7 @@ public class canvas_izmenenie : MonoBehaviour {
 		// Делаем некоторые вычисления
 
 		Vector2 sizeDelta = canvasTransform.sizeDelta;
-		if ( Screen.orientation == ScreenOrientation.LandscapeLeft )
+		if ( Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight )
 		{
 			sizeDelta.x *= cam.aspect / multiplayer;
 		}

@@ -101,6 +101,8 @@ public class knopki : MonoBehaviour {
 
 		PlayerPrefs.SetString("yazik",dlya_save.yazik);
 
+		yaziki.SetBool("yaziki",false);
+
 		zastavka_text.text="Учим буквы вместе";
 	}
 

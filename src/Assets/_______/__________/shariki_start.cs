@@ -10,7 +10,7 @@ public class shariki_start : MonoBehaviour {
 
 	private int sluch_prov;
 	public GameObject prefab_sharika;
-	public static int kol_sharikov_statik = 21; 
+	public static int kol_sharikov_statik = 20; 
 	private static int kol_bukv = 28; 
 	public int kol_sharikov = kol_sharikov_statik; 
 	public AudioClip[] zvuk_tsifri = new AudioClip[kol_bukv + 1];
@@ -358,6 +358,7 @@ public class shariki_start : MonoBehaviour {
 						break;
 					}
 					clon_sharika [qq].transform.GetChild (0).GetComponent<Image> ().sprite = Bukvi [sluchain];
+					dlya_save.shariki_vibor_tsifri [qq] = sluchain;
 				}
 			}
 	}  
