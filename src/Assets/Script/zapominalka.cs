@@ -171,7 +171,7 @@ public class zapominalka : MonoBehaviour
                    
          text_uchim_bukvi.text = ArabicSupport.ArabicFixer.Fix("م ن ه و ي", false, false);
             dlya_save.obuchalka_tsifra = 24;
-            diapazon_kones = 28;
+            diapazon_kones = kol_bukv;
             diapazon_nachalo = 24;
         }
         if (dlya_save.flag_izmenit_diapazon_tsifr == true)

@@ -218,7 +218,7 @@ public class start_polet : MonoBehaviour {
 			dlya_save.Uroven_igri = 7;
 			text_uchim_bukvi.text = ArabicFixer.Fix ("م ن ه و ي", false, false);
 			dlya_save.obuchalka_tsifra = 24;
-			diapazon_kones = 28;
+			diapazon_kones = kol_bukv;
 			diapazon_nachalo = 24;
 		}
 
