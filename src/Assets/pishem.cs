@@ -25,7 +25,7 @@ public class pishem : MonoBehaviour
 	public GameObject go5;
 	public GameObject go3;
 	bool flag_vkl_najatie = true;
-	bool obuchalka_start_Awake = false;
+	bool pishem_Awake = false;
 	float[] x = new float[6];
 	float[] y = new float[6];
 	GameObject[] clon_kruga = new GameObject[3];
@@ -65,8 +65,8 @@ public class pishem : MonoBehaviour
 	
 	public void Awake () 
 	{
-		if (obuchalka_start_Awake == false)
-		{obuchalka_start_Awake = true;}
+		if (pishem_Awake == false)
+		{pishem_Awake = true;}
 		
 		if (PlayerPrefs.GetInt ("flag_izmenit_diapazon_tsifr")==111)
 		{dlya_save.flag_izmenit_diapazon_tsifr = true;}
@@ -478,8 +478,8 @@ public class pishem : MonoBehaviour
 		
 		Panel_menu = GameObject.Find("Panel_menu");
 		
-		if (obuchalka_start_Awake == false)
-		{obuchalka_start_Awake = true;}
+		if (pishem_Awake == false)
+		{pishem_Awake = true;}
 		
 		if (PlayerPrefs.GetInt ("flag_izmenit_diapazon_tsifr")==111)
 		{dlya_save.flag_izmenit_diapazon_tsifr = true;}
